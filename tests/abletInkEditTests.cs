@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+using abletInkEd;
+using Xunit;
+
+public class abletInkEditTests
+{
+	static string Write(abletInkEdit box, params string[] words)
+	{
+		foreach (string w in words)
+		{
+			box.Write(w);
+			Application.DoEvents();
+		}
+		return box.Text;
+	}
+
+	[Fact]
+	public void SPIDList()
+	{
+		abletInkEdit box = new abletInkEdit { SPIDList = new[] { "hello", "world" } };
+		Assert.Equal("world xyz", Write(box, "worle", " xyz"));
+	}
+
+	[Fact]
+	public void Dispose()
+	{
+		abletInkEdit box = new abletInkEdit { SPIDList = new[] { "hello" } };
+		box.Write("hellp");
+		box.Dispose();
+		Application.DoEvents();
+		Assert.Equal("hellp", box.Text);
+	}
+}

@@ -63,7 +63,6 @@ namespace abletInkEd
 
 		protected override void OnRecognition(InkEditRecognitionEventArgs e)
 		{
-			// Without a word list, recognition events are not passed to the base class.
 			if (spidArray != null)
 			{
 				// The caret position and the length of the recognized text are saved here so the
@@ -76,9 +75,9 @@ namespace abletInkEd
 				rc.Strokes = e.RecognitionResult.Strokes.Ink.Clone().Strokes;
 
 				rc.BackgroundRecognizeWithAlternates();
-
-				base.OnRecognition(e);
 			}
+
+			base.OnRecognition(e);
 		}
 
 		private void UpdateRecoContext()

@@ -17,6 +17,7 @@ public class abletInkEditTests
 	[Fact]
 	public void SPIDList()
 	{
+		Assert.Equal("hellp", Write(new abletInkEdit(), "hellp"));
 		abletInkEdit box = new abletInkEdit { SPIDList = new[] { "hello", "world" } };
 		Assert.Equal("world xyz", Write(box, "worle", " xyz"));
 	}

@@ -111,8 +111,6 @@ namespace abletInkEd
 			this.SelectionLength = wlSelLen;
 
 			this.SelectedText = e.Result.TopString;
-
-			this.SelectionStart += e.Result.TopString.Length;
 		}
 	}
 }

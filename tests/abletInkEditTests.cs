@@ -20,6 +20,11 @@ public class abletInkEditTests
 		Assert.Equal("hellp", Write(new abletInkEdit(), "hellp"));
 		abletInkEdit box = new abletInkEdit { SPIDList = new[] { "hello", "world" } };
 		Assert.Equal("world xyz", Write(box, "worle", " xyz"));
+		box.Text = "aabb";
+		box.Select(2, 0);
+		Assert.Equal("aaworldccbb", Write(box, "worle", "cc"));
+		Assert.Equal(9, box.SelectionStart);
+		Assert.Equal(0, box.SelectionLength);
 	}
 
 	[Fact]

@@ -20,7 +20,7 @@ namespace abletInkEd
 		public RecognitionModes RecognitionMode
 		{
 			get { return recoMode; }
-			set { recoMode = value; }
+			set { recoMode = value; UpdateRecoContext(); }
 		}
 
 		public String[] SPIDList
@@ -91,9 +91,7 @@ namespace abletInkEd
 				}
   
 
-				// A new context is built on every list change; the recognition mode is read only
-				// here, so setting RecognitionMode afterwards has no effect until the list is set
-				// again.
+				// A new context is built on every change of the list or of the recognition mode.
 				rc = new RecognizerContext();
 
 				rc.Factoid = Factoid.WordList;

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using abletInkEd;
+using Microsoft.Ink;
 using Xunit;
 
 public class abletInkEditTests
@@ -25,6 +26,14 @@ public class abletInkEditTests
 		Assert.Equal("aaworldccbb", Write(box, "worle", "cc"));
 		Assert.Equal(9, box.SelectionStart);
 		Assert.Equal(0, box.SelectionLength);
+	}
+
+	[Fact]
+	public void RecognitionMode()
+	{
+		abletInkEdit box = new abletInkEdit { SPIDList = new[] { "hello" } };
+		box.RecognitionMode = RecognitionModes.Coerce;
+		Assert.Equal("hello", Write(box, "qqqqq"));
 	}
 
 	[Fact]

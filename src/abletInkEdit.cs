@@ -41,11 +41,11 @@ namespace abletInkEd
 			{
 				while ((s = sr.ReadLine()) != null)
 				{
-					spidList.Add(s);
+					if (!String.IsNullOrWhiteSpace(s)) spidList.Add(s);
 				}
 			}
 	
-			// Each line of the file becomes one allowed word, including blank lines.
+			// Each line of the file that is not blank becomes one allowed word.
 			spidArray = new String[spidList.Count];
 			spidList.CopyTo(spidArray);
 			UpdateRecoContext();

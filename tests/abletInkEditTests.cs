@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using abletInkEd;
 using Microsoft.Ink;
@@ -26,6 +27,16 @@ public class abletInkEditTests
 		Assert.Equal("aaworldccbb", Write(box, "worle", "cc"));
 		Assert.Equal(9, box.SelectionStart);
 		Assert.Equal(0, box.SelectionLength);
+	}
+
+	[Fact]
+	public void ReadSPIDList()
+	{
+		File.WriteAllLines("list", new[] { "alpha", "", "beta", " ", "gamma" });
+		abletInkEdit box = new abletInkEdit();
+		box.ReadSPIDList("list");
+		Assert.Equal(new[] { "alpha", "beta", "gamma" }, box.SPIDList);
+		Assert.Equal("gamma", Write(box, "gamna"));
 	}
 
 	[Fact]

@@ -92,6 +92,10 @@ namespace abletInkEd
   
 
 				// A new context is built on every change of the list or of the recognition mode.
+				if (rc != null)
+				{
+					rc.Dispose();
+				}
 				rc = new RecognizerContext();
 
 				rc.Factoid = Factoid.WordList;
